@@ -7,6 +7,13 @@ namespace Nonosweeper2011
 	[Serializable()]
 	public class Recording : ISerializable
 	{		
+		// Click codes stored in ClickRecord.clickType.
+		public const int Released = 0;
+		public const int Flagged = 1;
+		public const int Clicked = 2;
+		public const int Toggled = 5;
+		public const int EndGame = 9;
+
 		public System.Collections.Generic.List<ClickRecord> record;
 		public int xSize;
 		public int ySize;

@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Nonosweeper.Tests
+{
+    /// <summary>
+    /// A real MainForm of one edition, shown and driven through its own members, with the
+    /// settings and best times in a temporary folder of the test run's own.
+    /// </summary>
+    public sealed class Game : IDisposable
+    {
+        public static readonly string Home = Path.Combine(Path.GetTempPath(), "nonosweeper-tests-" + Guid.NewGuid().ToString("N"));
+
+        static Game()
+        {
+            Directory.CreateDirectory(Home);
+            Environment.SetEnvironmentVariable("HOME", Home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+        }
+
+        /// <summary>
+        /// Where the program keeps Nonosweeper.ini, hiscores.dat and LastURL.txt, in its own spelling.
+        /// </summary>
+        public static string DataFile(string name)
+        {
+            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Nonosweeper\\" + name;
+        }
+
+        /// <summary>
+        /// Forgets every setting and best time, as on a first start.
+        /// </summary>
+        public static void ClearData()
+        {
+            foreach (string name in new[] { "Nonosweeper.ini", "hiscores.dat", "LastURL.txt" })
+                if (File.Exists(DataFile(name)))
+                    File.Delete(DataFile(name));
+        }
+
+        public readonly Form Form;
+
+        public Game(Func<Form> create, bool keepData = false)
+        {
+            if (!keepData)
+                ClearData();
+            Form = create();
+            Form.Show();
+            Application.DoEvents();
+        }
+
+        public object this[string field]
+        {
+            get { return Get(Form, field); }
+            set { Set(Form, field, value); }
+        }
+
+        public dynamic Grid
+        {
+            get { return Get(Get(Form, "gamePanel"), "gridPanel"); }
+        }
+
+        public dynamic Status
+        {
+            get { return Get(Form, "statusPanel"); }
+        }
+
+        public ToolStripMenuItem Menu(string name)
+        {
+            return (ToolStripMenuItem)this[name];
+        }
+
+        public void Click(string menuItem)
+        {
+            Menu(menuItem).PerformClick();
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            return Form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args);
+        }
+
+        public static object Get(object target, string member)
+        {
+            Type type = target.GetType();
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            for (; type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(member, all);
+                if (field != null)
+                    return field.GetValue(target);
+                PropertyInfo property = type.GetProperty(member, all);
+                if (property != null)
+                    return property.GetValue(target, null);
+            }
+            throw new MissingMemberException(target.GetType().Name, member);
+        }
+
+        public static void Set(object target, string member, object value)
+        {
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            FieldInfo field = target.GetType().GetField(member, all);
+            if (field != null)
+                field.SetValue(target, value);
+            else
+                target.GetType().GetProperty(member, all).SetValue(target, value, null);
+        }
+
+        /// <summary>
+        /// Plays the mouse on cell (x, y) of the board, as the player would.
+        /// </summary>
+        public void Mouse(MouseButtons button, int x, int y)
+        {
+            object grid = Grid;
+            int cell = (int)Get(grid, "cell");
+            int left = (int)Get(grid, "clueCols") * cell, top = (int)Get(grid, "clueRows") * cell;
+            MethodInfo up = grid.GetType().GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic);
+            up.Invoke(grid, new object[] { new MouseEventArgs(button, 1, left + x * cell + cell / 2, top + y * cell + cell / 2, 0) });
+        }
+
+        public bool IsMine(int x, int y)
+        {
+            return ((bool[,])Get(Grid, "mine"))[x, y];
+        }
+
+        /// <summary>
+        /// Opens every safe cell with the left button: wins the game on the board.
+        /// </summary>
+        public void OpenAllSafe()
+        {
+            for (int y = 0; y < (int)Grid.YSize; y++)
+                for (int x = 0; x < (int)Grid.XSize; x++)
+                    if (!IsMine(x, y) && Grid.displayBlock[x, y] != 2)
+                        Mouse(MouseButtons.Left, x, y);
+        }
+
+        public void Dispose()
+        {
+            if (!Form.IsDisposed)
+            {
+                Form.Close();
+                Form.Dispose();
+            }
+            Application.DoEvents();
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal windows (dialogs and message boxes) that an action opens.
+    /// </summary>
+    public static class Modal
+    {
+        /// <summary>
+        /// Runs the action; the modal windows it opens go, in order, to the answers, each of which
+        /// must close its window. Returns a line for each window: its title, and a message box's text.
+        /// </summary>
+        public static List<string> Answer(Action action, params Action<Form>[] answers)
+        {
+            List<string> seen = new List<string>();
+            Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
+            HashSet<Form> handled = new HashSet<Form>();
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                List<Form> open = new List<Form>();
+                foreach (Form f in Application.OpenForms)
+                    open.Add(f);
+                foreach (Form f in open)
+                {
+                    if (!f.Modal || !f.Visible || handled.Contains(f))
+                        continue;
+                    handled.Add(f);
+                    seen.Add(Describe(f));
+                    Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : Close;
+                    Form form = f;
+                    f.BeginInvoke((MethodInvoker)delegate { answer(form); });
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            Assert.True(queue.Count == 0, "Fewer windows opened than expected: " + string.Join(" | ", seen));
+            return seen;
+        }
+
+        public static void Close(Form form)
+        {
+            form.Close();
+        }
+
+        /// <summary>
+        /// Clicks the dialog's button of that name.
+        /// </summary>
+        public static Action<Form> Press(string button)
+        {
+            return f => ((Button)Game.Get(f, button)).PerformClick();
+        }
+
+        private static string Describe(Form f)
+        {
+            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text == null ? f.Text : f.Text + ": " + text.GetValue(f);
+        }
+    }
+}
