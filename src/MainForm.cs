@@ -460,6 +460,11 @@ namespace Nonosweeper2011
                 MessageBox.Show(this, "Please enter a name!", "Forgotten something?");
                 return false;
             }
+            if (this.acctCode.Length != 8)
+            {
+                MessageBox.Show(this, "Account code should be 8 characters long.", "Account code error");
+                return false;
+            }
             this.uploadKey = this.uploadKey.Replace("jut", "ja");
             string text = this.lastName;
             if (text.Length == 0)

@@ -1,5 +1,8 @@
+extern alias Free;
+extern alias Pro;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -44,11 +47,14 @@ namespace Nonosweeper.Tests
 
         public readonly Form Form;
 
-        public Game(Func<Form> create, bool keepData = false)
+        /// <summary>
+        /// Starts "Free" (Nonosweeper) or "Pro" (Nonosweeper Pro).
+        /// </summary>
+        public Game(string edition, bool keepData = false)
         {
             if (!keepData)
                 ClearData();
-            Form = create();
+            Form = edition == "Free" ? (Form)new Free::Nonosweeper2011.MainForm() : new Pro::Nonosweeper2011.MainForm();
             Form.Show();
             Application.DoEvents();
         }
@@ -120,6 +126,65 @@ namespace Nonosweeper.Tests
             int left = (int)Get(grid, "clueCols") * cell, top = (int)Get(grid, "clueRows") * cell;
             MethodInfo up = grid.GetType().GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic);
             up.Invoke(grid, new object[] { new MouseEventArgs(button, 1, left + x * cell + cell / 2, top + y * cell + cell / 2, 0) });
+        }
+
+        /// <summary>
+        /// The first cell, row by row, that is (or is not) a mine.
+        /// </summary>
+        public int[] Find(bool mine)
+        {
+            for (int y = 0; y < (int)Grid.YSize; y++)
+                for (int x = 0; x < (int)Grid.XSize; x++)
+                    if (IsMine(x, y) == mine)
+                        return new[] { x, y };
+            throw new InvalidOperationException("no such cell");
+        }
+
+        /// <summary>
+        /// Flags every mine with the right button.
+        /// </summary>
+        public void FlagAllMines()
+        {
+            for (int y = 0; y < (int)Grid.YSize; y++)
+                for (int x = 0; x < (int)Grid.XSize; x++)
+                    if (IsMine(x, y))
+                        Mouse(MouseButtons.Right, x, y);
+        }
+
+        /// <summary>
+        /// The board as the player sees it now.
+        /// </summary>
+        public Bitmap Picture()
+        {
+            Control grid = (Control)Grid;
+            Bitmap bitmap = new Bitmap(grid.Width, grid.Height);
+            grid.DrawToBitmap(bitmap, new Rectangle(0, 0, grid.Width, grid.Height));
+            return bitmap;
+        }
+
+        public static bool SamePicture(Bitmap a, Bitmap b)
+        {
+            if (a.Size != b.Size)
+                return false;
+            for (int y = 0; y < a.Height; y++)
+                for (int x = 0; x < a.Width; x++)
+                    if (a.GetPixel(x, y) != b.GetPixel(x, y))
+                        return false;
+            return true;
+        }
+
+        /// <summary>
+        /// Lets the program's timers run until the condition holds (or a few seconds pass).
+        /// </summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(condition(), "timed out");
         }
 
         public bool IsMine(int x, int y)
@@ -206,6 +271,22 @@ namespace Nonosweeper.Tests
         public static Action<Form> Press(string button)
         {
             return f => ((Button)Game.Get(f, button)).PerformClick();
+        }
+
+        /// <summary>
+        /// Types the path into a file dialog's file name box and presses Save or Open.
+        /// </summary>
+        public static Action<Form> ChooseFile(string path)
+        {
+            return f =>
+            {
+                foreach (Control c in f.Controls)
+                    if (c.GetType() == typeof(ComboBox) && !c.Text.Contains("*"))
+                        c.Text = path;
+                foreach (Control c in f.Controls)
+                    if (c is Button && (c.Text == "Save" || c.Text == "Open"))
+                        ((Button)c).PerformClick();
+            };
         }
 
         private static string Describe(Form f)

@@ -1,5 +1,3 @@
-extern alias Free;
-extern alias Pro;
 using System.Windows.Forms;
 using Xunit;
 
@@ -10,7 +8,7 @@ namespace Nonosweeper.Tests
         [Fact]
         public void FreeEditionStartsWithABeginnerBoard()
         {
-            using (Game game = new Game(() => new Free::Nonosweeper2011.MainForm()))
+            using (Game game = new Game("Free"))
             {
                 Assert.Equal("Nonosweeper", game.Form.Text);
                 Assert.True(game.Menu("miBeginner").Checked);
@@ -24,7 +22,7 @@ namespace Nonosweeper.Tests
         [Fact]
         public void ProEditionStartsWithABeginnerBoard()
         {
-            using (Game game = new Game(() => new Pro::Nonosweeper2011.MainForm()))
+            using (Game game = new Game("Pro"))
             {
                 Assert.Equal("Nonosweeper Pro", game.Form.Text);
                 Assert.True(game.Menu("miBeginner").Checked);
