@@ -25,6 +25,27 @@ namespace Nonosweeper.Tests
             Directory.CreateDirectory(Home);
             Environment.SetEnvironmentVariable("HOME", Home);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+            Application.ThreadException += (sender, e) => Errors.Add(e.Exception);
+        }
+
+        public static readonly List<Exception> Errors = new List<Exception>();
+
+        public static bool Failed
+        {
+            get { return Errors.Count > 0; }
+        }
+
+        /// <summary>
+        /// Fails with the first exception that a handler or an answer threw inside the message loop.
+        /// </summary>
+        public static void ThrowErrors()
+        {
+            if (Errors.Count > 0)
+            {
+                Exception first = Errors[0];
+                Errors.Clear();
+                throw new Exception("Thrown in the message loop", first);
+            }
         }
 
         /// <summary>
@@ -211,6 +232,7 @@ namespace Nonosweeper.Tests
                 Form.Dispose();
             }
             Application.DoEvents();
+            ThrowErrors();
         }
     }
 
@@ -237,13 +259,25 @@ namespace Nonosweeper.Tests
                     open.Add(f);
                 foreach (Form f in open)
                 {
+                    if (Game.Failed && f.Modal)
+                        f.Close();
                     if (!f.Modal || !f.Visible || handled.Contains(f))
                         continue;
                     handled.Add(f);
                     seen.Add(Describe(f));
                     Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : Close;
                     Form form = f;
-                    f.BeginInvoke((MethodInvoker)delegate { answer(form); });
+                    f.BeginInvoke((MethodInvoker)delegate
+                    {
+                        try
+                        {
+                            answer(form);
+                        }
+                        catch (Exception e)
+                        {
+                            Game.Errors.Add(e);
+                        }
+                    });
                 }
             };
             timer.Start();
@@ -256,7 +290,9 @@ namespace Nonosweeper.Tests
                 timer.Stop();
                 timer.Dispose();
             }
+            Game.ThrowErrors();
             Assert.True(queue.Count == 0, "Fewer windows opened than expected: " + string.Join(" | ", seen));
+            Assert.True(seen.Count == answers.Length, "More windows opened than expected: " + string.Join(" | ", seen));
             return seen;
         }
 
