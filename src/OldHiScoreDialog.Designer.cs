@@ -41,7 +41,7 @@ namespace Nonosweeper2011
             // 
             this.lblBTime.Location = new System.Drawing.Point(90, 14);
             this.lblBTime.Name = "lblBTime";
-            this.lblBTime.Size = new System.Drawing.Size(100, 13);
+            this.lblBTime.Size = new System.Drawing.Size(100, 18);
             this.lblBTime.TabIndex = 1;
             this.lblBTime.Text = "";
             // 
@@ -49,7 +49,7 @@ namespace Nonosweeper2011
             // 
             this.lblBName.Location = new System.Drawing.Point(196, 14);
             this.lblBName.Name = "lblBName";
-            this.lblBName.Size = new System.Drawing.Size(130, 13);
+            this.lblBName.Size = new System.Drawing.Size(130, 18);
             this.lblBName.TabIndex = 2;
             this.lblBName.Text = "";
             // 
@@ -66,7 +66,7 @@ namespace Nonosweeper2011
             // 
             this.lblITime.Location = new System.Drawing.Point(90, 38);
             this.lblITime.Name = "lblITime";
-            this.lblITime.Size = new System.Drawing.Size(100, 13);
+            this.lblITime.Size = new System.Drawing.Size(100, 18);
             this.lblITime.TabIndex = 4;
             this.lblITime.Text = "";
             // 
@@ -74,7 +74,7 @@ namespace Nonosweeper2011
             // 
             this.lblIName.Location = new System.Drawing.Point(196, 38);
             this.lblIName.Name = "lblIName";
-            this.lblIName.Size = new System.Drawing.Size(130, 13);
+            this.lblIName.Size = new System.Drawing.Size(130, 18);
             this.lblIName.TabIndex = 5;
             this.lblIName.Text = "";
             // 
@@ -91,7 +91,7 @@ namespace Nonosweeper2011
             // 
             this.lblETime.Location = new System.Drawing.Point(90, 62);
             this.lblETime.Name = "lblETime";
-            this.lblETime.Size = new System.Drawing.Size(100, 13);
+            this.lblETime.Size = new System.Drawing.Size(100, 18);
             this.lblETime.TabIndex = 7;
             this.lblETime.Text = "";
             // 
@@ -99,7 +99,7 @@ namespace Nonosweeper2011
             // 
             this.lblEName.Location = new System.Drawing.Point(196, 62);
             this.lblEName.Name = "lblEName";
-            this.lblEName.Size = new System.Drawing.Size(130, 13);
+            this.lblEName.Size = new System.Drawing.Size(130, 18);
             this.lblEName.TabIndex = 8;
             this.lblEName.Text = "";
             // 

@@ -33,7 +33,7 @@ namespace Nonosweeper2011
             // 
             this.lblTime.Location = new System.Drawing.Point(12, 12);
             this.lblTime.Name = "lblTime";
-            this.lblTime.Size = new System.Drawing.Size(200, 13);
+            this.lblTime.Size = new System.Drawing.Size(200, 18);
             this.lblTime.TabIndex = 0;
             this.lblTime.Text = "Time:";
             // 
@@ -59,7 +59,7 @@ namespace Nonosweeper2011
             // 
             this.lblFlag.Location = new System.Drawing.Point(12, 56);
             this.lblFlag.Name = "lblFlag";
-            this.lblFlag.Size = new System.Drawing.Size(140, 13);
+            this.lblFlag.Size = new System.Drawing.Size(140, 18);
             this.lblFlag.TabIndex = 3;
             this.lblFlag.Text = "";
             // 
@@ -67,7 +67,7 @@ namespace Nonosweeper2011
             // 
             this.lblSFlag.Location = new System.Drawing.Point(162, 56);
             this.lblSFlag.Name = "lblSFlag";
-            this.lblSFlag.Size = new System.Drawing.Size(150, 13);
+            this.lblSFlag.Size = new System.Drawing.Size(150, 18);
             this.lblSFlag.TabIndex = 4;
             this.lblSFlag.Text = "";
             // 
@@ -75,7 +75,7 @@ namespace Nonosweeper2011
             // 
             this.lblSafe.Location = new System.Drawing.Point(12, 76);
             this.lblSafe.Name = "lblSafe";
-            this.lblSafe.Size = new System.Drawing.Size(140, 13);
+            this.lblSafe.Size = new System.Drawing.Size(140, 18);
             this.lblSafe.TabIndex = 5;
             this.lblSafe.Text = "";
             // 
@@ -83,7 +83,7 @@ namespace Nonosweeper2011
             // 
             this.lblSSafe.Location = new System.Drawing.Point(162, 76);
             this.lblSSafe.Name = "lblSSafe";
-            this.lblSSafe.Size = new System.Drawing.Size(150, 13);
+            this.lblSSafe.Size = new System.Drawing.Size(150, 18);
             this.lblSSafe.TabIndex = 6;
             this.lblSSafe.Text = "";
             // 
@@ -91,7 +91,7 @@ namespace Nonosweeper2011
             // 
             this.lblTotal.Location = new System.Drawing.Point(12, 96);
             this.lblTotal.Name = "lblTotal";
-            this.lblTotal.Size = new System.Drawing.Size(140, 13);
+            this.lblTotal.Size = new System.Drawing.Size(140, 18);
             this.lblTotal.TabIndex = 7;
             this.lblTotal.Text = "";
             // 
@@ -99,7 +99,7 @@ namespace Nonosweeper2011
             // 
             this.lblSTotal.Location = new System.Drawing.Point(162, 96);
             this.lblSTotal.Name = "lblSTotal";
-            this.lblSTotal.Size = new System.Drawing.Size(150, 13);
+            this.lblSTotal.Size = new System.Drawing.Size(150, 18);
             this.lblSTotal.TabIndex = 8;
             this.lblSTotal.Text = "";
             // 
@@ -107,7 +107,7 @@ namespace Nonosweeper2011
             // 
             this.lblClicks.Location = new System.Drawing.Point(12, 116);
             this.lblClicks.Name = "lblClicks";
-            this.lblClicks.Size = new System.Drawing.Size(140, 13);
+            this.lblClicks.Size = new System.Drawing.Size(140, 18);
             this.lblClicks.TabIndex = 9;
             this.lblClicks.Text = "";
             // 
@@ -115,7 +115,7 @@ namespace Nonosweeper2011
             // 
             this.lblSquares.Location = new System.Drawing.Point(162, 116);
             this.lblSquares.Name = "lblSquares";
-            this.lblSquares.Size = new System.Drawing.Size(150, 13);
+            this.lblSquares.Size = new System.Drawing.Size(150, 18);
             this.lblSquares.TabIndex = 10;
             this.lblSquares.Text = "";
             // 

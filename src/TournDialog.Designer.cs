@@ -42,7 +42,7 @@ namespace Nonosweeper2011
             // 
             this.lblWidthVal.Location = new System.Drawing.Point(90, 14);
             this.lblWidthVal.Name = "lblWidthVal";
-            this.lblWidthVal.Size = new System.Drawing.Size(150, 13);
+            this.lblWidthVal.Size = new System.Drawing.Size(150, 18);
             this.lblWidthVal.TabIndex = 1;
             this.lblWidthVal.Text = "";
             // 
@@ -59,7 +59,7 @@ namespace Nonosweeper2011
             // 
             this.lblHeightVal.Location = new System.Drawing.Point(90, 38);
             this.lblHeightVal.Name = "lblHeightVal";
-            this.lblHeightVal.Size = new System.Drawing.Size(150, 13);
+            this.lblHeightVal.Size = new System.Drawing.Size(150, 18);
             this.lblHeightVal.TabIndex = 3;
             this.lblHeightVal.Text = "";
             // 
@@ -76,7 +76,7 @@ namespace Nonosweeper2011
             // 
             this.lblMinesVal.Location = new System.Drawing.Point(90, 62);
             this.lblMinesVal.Name = "lblMinesVal";
-            this.lblMinesVal.Size = new System.Drawing.Size(150, 13);
+            this.lblMinesVal.Size = new System.Drawing.Size(150, 18);
             this.lblMinesVal.TabIndex = 5;
             this.lblMinesVal.Text = "";
             // 
@@ -93,7 +93,7 @@ namespace Nonosweeper2011
             // 
             this.lblEndDate.Location = new System.Drawing.Point(90, 86);
             this.lblEndDate.Name = "lblEndDate";
-            this.lblEndDate.Size = new System.Drawing.Size(150, 13);
+            this.lblEndDate.Size = new System.Drawing.Size(150, 18);
             this.lblEndDate.TabIndex = 7;
             this.lblEndDate.Text = "";
             // 
@@ -110,7 +110,7 @@ namespace Nonosweeper2011
             // 
             this.lblBest.Location = new System.Drawing.Point(90, 110);
             this.lblBest.Name = "lblBest";
-            this.lblBest.Size = new System.Drawing.Size(150, 13);
+            this.lblBest.Size = new System.Drawing.Size(150, 18);
             this.lblBest.TabIndex = 9;
             this.lblBest.Text = "";
             // 
