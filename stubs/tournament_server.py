@@ -9,7 +9,7 @@ hands to HexDecrypt. The tournament comes from the command line. Any other path 
 
 It takes the absolute-URI requests that a proxy receives, so the program reaches it unchanged:
     python3 stubs/tournament_server.py --port 8765 &
-    http_proxy=http://127.0.0.1:8765 MONO_IOMAP=all mono NonosweeperPro/bin/Debug/net48/NonosweeperPro.exe
+    cd NonosweeperPro/bin/Debug/net48 && http_proxy=http://127.0.0.1:8765 MONO_IOMAP=all mono NonosweeperPro.exe
 """
 import argparse
 import sys
