@@ -35,6 +35,9 @@ namespace Nonosweeper.Tests
             return free;
         }
 
+        /// <summary>
+        /// Points http_proxy at the stand-in's port without starting it (the static constructor does that).
+        /// </summary>
         public static void UseProxy()
         {
         }
