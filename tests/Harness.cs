@@ -83,7 +83,6 @@ namespace Nonosweeper.Tests
         public object this[string field]
         {
             get { return Get(Form, field); }
-            set { Set(Form, field, value); }
         }
 
         public dynamic Grid
@@ -106,11 +105,6 @@ namespace Nonosweeper.Tests
             Menu(menuItem).PerformClick();
         }
 
-        public object Call(string method, params object[] args)
-        {
-            return Form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args);
-        }
-
         public static object Get(object target, string member)
         {
             Type type = target.GetType();
@@ -125,16 +119,6 @@ namespace Nonosweeper.Tests
                     return property.GetValue(target, null);
             }
             throw new MissingMemberException(target.GetType().Name, member);
-        }
-
-        public static void Set(object target, string member, object value)
-        {
-            const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-            FieldInfo field = target.GetType().GetField(member, all);
-            if (field != null)
-                field.SetValue(target, value);
-            else
-                target.GetType().GetProperty(member, all).SetValue(target, value, null);
         }
 
         /// <summary>
