@@ -17,7 +17,7 @@ namespace Nonosweeper2011
 		}
         public bool LoadHiScores()
         {
-            System.IO.StreamReader sr;
+            System.IO.StreamReader sr = null;
             double version = 0;
             string input, line;
             string[] lineParts;
@@ -98,6 +98,8 @@ namespace Nonosweeper2011
             }
             catch (Exception)
             {
+                if (sr != null)
+                    sr.Close();
                 return false;
             }
             return true;
@@ -110,7 +112,7 @@ namespace Nonosweeper2011
             string appDataDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
             string fileName = appDataDir + @"\" + appFolder + @"\" + appFileName;
-            System.IO.StreamWriter sw;
+            System.IO.StreamWriter sw = null;
             try
             {
                 if (!System.IO.Directory.Exists(appDataDir + @"\" + appFolder))
@@ -130,6 +132,15 @@ namespace Nonosweeper2011
             }
             catch (Exception)
             {
+                try
+                {
+                    // Closing flushes again, which throws again after a write error; the file is closed either way.
+                    if (sw != null)
+                        sw.Close();
+                }
+                catch (Exception)
+                {
+                }
                 MessageBox.Show("Error updating best times file");
                 return false;
             }

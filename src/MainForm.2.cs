@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Net;
 using System.IO;
@@ -602,10 +604,10 @@ namespace Nonosweeper2011
 
         private void miLoadReplay_Click(object sender, EventArgs e)
         {
+            Stream filestream = null;
             try
             {
                 Recording rec;
-                Stream filestream;
 
                 OpenFileDialog dlDialog = new OpenFileDialog();
                 dlDialog.Filter = "replay files (*.rpl)|*.rpl|All files (*.*)|*.*";
@@ -618,6 +620,7 @@ namespace Nonosweeper2011
                     {
                         bool reqReplay = false;
                         BinaryFormatter formatter = new BinaryFormatter();
+                        formatter.Binder = new ReplayBinder();
                         Stream cryptedStream = new MemoryStream();
                         XORCrypt(filestream, cryptedStream, ScrambleKey(replayKey));
                         cryptedStream.Position = 0;
@@ -643,6 +646,7 @@ namespace Nonosweeper2011
             }
             catch (Exception)
             {
+                if (filestream != null) filestream.Close();
                 MessageBox.Show("Error loading replay data");
             }
         }
@@ -664,9 +668,10 @@ namespace Nonosweeper2011
                 fileName = progPath + "\\" + iniFile;
                 if (!File.Exists(fileName)) return false;
             }
+            StreamReader FromFile = null;
             try
             {
-				StreamReader FromFile = new StreamReader(fileName);
+				FromFile = new StreamReader(fileName);
                 string[] lineArray = FromFile.ReadLine().Split();
                 if (lineArray.Length==2 && lineArray[0]=="Nonosweeper")
                 {
@@ -737,6 +742,7 @@ namespace Nonosweeper2011
             }
             catch (Exception)
             {
+                if (FromFile != null) FromFile.Close();
                 return false;
             };
             return true;
@@ -1338,6 +1344,7 @@ namespace Nonosweeper2011
                 StreamReader sr = new StreamReader(WebRequest.Create("http://www.nonosweeper.example/cgi-bin/tourncode.cgi").GetResponse().GetResponseStream());
                 tCrypt = sr.ReadLine();
                 tEndDate = sr.ReadLine();
+                sr.Close();
                 if (tCrypt.Length != 22)
                 {
                     MessageBox.Show("Error in tournament data");
@@ -1345,7 +1352,7 @@ namespace Nonosweeper2011
                 else
                 {
                     ScanCode();
-                    tBest = 999999;
+                    if (tCrypt != oldCrypt) tBest = 999999;
                     if (tCrypt == oldCrypt)
                     {
                         MessageBox.Show(this, "Tournament info is up-to-date");
@@ -1421,6 +1428,7 @@ namespace Nonosweeper2011
                     b = new TextureBrush(Globals.skin.BGImage);
                 }
                 g.FillRectangle(b, ClientRectangle);
+                b.Dispose();
                 g.FillRectangle(Globals.whiteBrush, ClientRectangle.Left, menuStrip1.Bottom, 2, ClientRectangle.Height);
                 g.FillRectangle(Globals.whiteBrush, ClientRectangle.Left, menuStrip1.Bottom, ClientRectangle.Width, 2);
             }
@@ -2077,5 +2085,30 @@ namespace Nonosweeper2011
         OldEnterNameDialog oldEnterNameDialog;
         OldHiScoreDialog oldHighScoreDialog;
         EnterNameDialog enterNameDialog;
+
+        private sealed class ReplayBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Assembly own = typeof(MainForm).Assembly;
+                string ownName = own.GetName().Name;
+                string requestedName = new AssemblyName(assemblyName).Name;
+                if (requestedName == ownName && typeName.IndexOf('`') < 0)
+                {
+                    return own.GetType(typeName, true);
+                }
+                const string listPrefix = "System.Collections.Generic.List`1[[";
+                if (requestedName == "mscorlib" && typeName.StartsWith(listPrefix, StringComparison.Ordinal) && typeName.EndsWith("]]", StringComparison.Ordinal))
+                {
+                    string inner = typeName.Substring(listPrefix.Length, typeName.Length - listPrefix.Length - 2);
+                    int comma = inner.IndexOf(',');
+                    if (comma > 0 && inner.IndexOf('[') < 0 && new AssemblyName(inner.Substring(comma + 1).Trim()).Name == ownName)
+                    {
+                        return typeof(List<>).MakeGenericType(own.GetType(inner.Substring(0, comma), true));
+                    }
+                }
+                throw new SerializationException("Unexpected type in replay data: " + typeName);
+            }
+        }
     }
 }

@@ -475,7 +475,6 @@ namespace Nonosweeper2011
             int num2 = 0;
             level = ((this.finalTime / 0x3e8) * (this.finalTime % 0x3e8)) + (7 - this.level);
             level += (num2 * 300) + text.Length;
-            this.tBest = level;
             for (int i = 0; i < text.Length; i++)
             {
                 level += text[i] % '\a';
@@ -648,7 +647,7 @@ namespace Nonosweeper2011
                 string text = "Grid completed in " + string.Format("{0:0.00}", ((double)(this.finalTime / 10)) / 100.0) + " seconds";
                 MessageBox.Show(this, text, "Completion time");
             }
-            if ((this.finalTime / 10) < (this.hiScores.table[this.level].record[0].time / 10))
+            if (this.level < 4 && (this.finalTime / 10) < (this.hiScores.table[this.level].record[0].time / 10))
             {
                 this.oldEnterNameDialog = new OldEnterNameDialog();
                 this.oldEnterNameDialog.txtName.Text = this.lastName;
@@ -760,6 +759,7 @@ namespace Nonosweeper2011
                 StreamReader reader = new StreamReader(stream);
                 this.tCrypt = reader.ReadLine();
                 this.tEndDate = reader.ReadLine();
+                reader.Close();
                 if (this.tCrypt.Length != 0x16)
                 {
                     MessageBox.Show("Error in tournament data");
@@ -767,7 +767,10 @@ namespace Nonosweeper2011
                 else
                 {
                     this.ScanCode();
-                    this.tBest = 0xf423f;
+                    if (this.tCrypt != oldCrypt)
+                    {
+                        this.tBest = 0xf423f;
+                    }
                     if (this.tCrypt == oldCrypt)
                     {
                         MessageBox.Show(this, "Tournament info is up-to-date");
@@ -841,6 +844,7 @@ namespace Nonosweeper2011
                 brush = new TextureBrush(Globals.skin.BGImage);
             }
             graphics.FillRectangle(brush, this.ClientRectangle);
+            brush.Dispose();
             graphics.FillRectangle(Globals.whiteBrush, this.ClientRectangle.Left, this.menuStrip1.Bottom, 2, this.ClientRectangle.Height);
             graphics.FillRectangle(Globals.whiteBrush, this.ClientRectangle.Left, this.menuStrip1.Bottom, this.ClientRectangle.Width, 2);
         }
@@ -1338,9 +1342,10 @@ namespace Nonosweeper2011
                     return false;
                 }
             }
+            StreamReader reader = null;
             try
             {
-                StreamReader reader = new StreamReader(path);
+                reader = new StreamReader(path);
                 string[] parts = reader.ReadLine().Split(new char[0]);
                 if (parts.Length == 2 && parts[0] == "Nonosweeper")
                 {
@@ -1403,6 +1408,10 @@ namespace Nonosweeper2011
             }
             catch (Exception)
             {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
                 return false;
             }
             return true;
@@ -1774,6 +1783,7 @@ namespace Nonosweeper2011
 
         private void miLoadReplay_Click(object sender, EventArgs e)
         {
+            Stream fileStream = null;
             try
             {
                 OpenFileDialog dialog = new OpenFileDialog();
@@ -1782,7 +1792,7 @@ namespace Nonosweeper2011
                 dialog.RestoreDirectory = true;
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    Stream fileStream = dialog.OpenFile();
+                    fileStream = dialog.OpenFile();
                     if (fileStream != null)
                     {
                         bool loaded = false;
@@ -1813,6 +1823,10 @@ namespace Nonosweeper2011
             }
             catch (Exception)
             {
+                if (fileStream != null)
+                {
+                    fileStream.Close();
+                }
                 MessageBox.Show("Error loading replay data");
             }
         }

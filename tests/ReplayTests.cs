@@ -1,9 +1,28 @@
+extern alias Pro;
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Xunit;
 
 namespace Nonosweeper.Tests
 {
+    /// <summary>
+    /// A recording of a type from outside the program, as a replay file from elsewhere may hold.
+    /// </summary>
+    [Serializable]
+    public class ForeignRecording : Pro::Nonosweeper2011.Recording
+    {
+        public ForeignRecording()
+        {
+        }
+
+        protected ForeignRecording(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+        }
+    }
+
     public class ReplayTests
     {
         /// <summary>
@@ -86,6 +105,25 @@ namespace Nonosweeper.Tests
                 Assert.Equal(seen, (int[,])game.Grid.displayBlock);
                 Assert.Equal(2, (int)game.Status.Face);
                 Assert.Equal("Grid completed in " + string.Format("{0:0.00}", finalTime / 10 / 100.0) + " seconds", completion);
+            }
+        }
+
+        [Fact]
+        public void AReplayFileHoldingATypeFromOutsideTheProgramIsNotLoaded()
+        {
+            string file = Path.Combine(Game.Home, "foreign.rpl");
+            using (Game game = new Game("Pro"))
+            {
+                Play(game, true);
+                Pro::Nonosweeper2011.Recording played = game.Grid.recording;
+                ForeignRecording foreign = new ForeignRecording();
+                foreign.Start(played.xSize, played.ySize, played.mines, played.rndSeed, DateTime.Now);
+                foreign.record.AddRange(played.record);
+                game.Grid.recording = foreign;
+                Modal.Answer(() => game.Click("miSaveReplay"), Modal.ChooseFile(file));
+                List<string> seen = Modal.Answer(() => game.Click("miLoadReplay"), Modal.ChooseFile(file), Modal.Close);
+                Assert.Equal(": Error loading replay data", seen[1]);
+                Assert.False((bool)game.Grid.replaying);
             }
         }
     }

@@ -21,9 +21,6 @@ namespace Nonosweeper.Tests
         static TournamentServer()
         {
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-            // The program never closes a tournament response, so each keeps one of the proxy's
-            // connections for the life of the process: enough for every test in this one process.
-            ServicePointManager.DefaultConnectionLimit = 64;
         }
 
         private static int FreePort()
