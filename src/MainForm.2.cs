@@ -1352,10 +1352,13 @@ namespace Nonosweeper2011
                 else
                 {
                     ScanCode();
-                    if (tCrypt != oldCrypt) tBest = 999999;
                     if (tCrypt == oldCrypt)
                     {
                         MessageBox.Show(this, "Tournament info is up-to-date");
+                    }
+                    else
+                    {
+                        tBest = 999999;
                     }
                     tournDialog.lblWidthVal.Text = tX.ToString();
                     tournDialog.lblHeightVal.Text = tY.ToString();

@@ -767,13 +767,13 @@ namespace Nonosweeper2011
                 else
                 {
                     this.ScanCode();
-                    if (this.tCrypt != oldCrypt)
-                    {
-                        this.tBest = 0xf423f;
-                    }
                     if (this.tCrypt == oldCrypt)
                     {
                         MessageBox.Show(this, "Tournament info is up-to-date");
+                    }
+                    else
+                    {
+                        this.tBest = 0xf423f;
                     }
                     this.tournDialog.lblWidthVal.Text = this.tX.ToString();
                     this.tournDialog.lblHeightVal.Text = this.tY.ToString();
