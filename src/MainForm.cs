@@ -143,10 +143,10 @@ namespace Nonosweeper2011
             this.miDisplayStatistics.Text = "Exact Times";
             this.Text = "Nonosweeper";
             this.level = 0;
-            this.cX = 0xf;
+            this.cX = 15;
             this.cY = 10;
             this.cMines = 50;
-            this.tBest = 0xf423f;
+            this.tBest = 999999;
             this.acctCode = "";
             this.lastName = "";
             this.gamePanel.BlockSize = NewBlockSize.Normal;
@@ -170,13 +170,13 @@ namespace Nonosweeper2011
             {
                 xSize = 6;
                 ySize = 6;
-                mines = 0x1b;
+                mines = 27;
             }
             if (this.level == 1)
             {
                 xSize = 10;
                 ySize = 10;
-                mines = 0x40;
+                mines = 64;
             }
             if (this.level == 2)
             {
@@ -188,7 +188,7 @@ namespace Nonosweeper2011
             {
                 xSize = 20;
                 ySize = 15;
-                mines = 0x94;
+                mines = 148;
             }
             if (this.level == 4)
             {
@@ -403,7 +403,7 @@ namespace Nonosweeper2011
             this.statsDialog.lblSafe.Text = "Safe: " + Convert.ToString(this.gamePanel.gridPanel.sClicks);
             int num5 = this.gamePanel.gridPanel.fClicks + this.gamePanel.gridPanel.sClicks;
             this.statsDialog.lblTotal.Text = "Total: " + Convert.ToString(num5);
-            this.statsDialog.lblClicks.Text = "Clicks/sec: " + string.Format("{0:0.00}", ((double)(num5 * 0x3e8)) / ((double)time));
+            this.statsDialog.lblClicks.Text = "Clicks/sec: " + string.Format("{0:0.00}", ((double)(num5 * 1000)) / ((double)time));
             this.statsDialog.lblSFlag.Text = "Flag: " + Convert.ToString(num);
             this.statsDialog.lblSSafe.Text = "Safe: " + Convert.ToString(num2);
             int num6 = num + num2;
@@ -411,7 +411,7 @@ namespace Nonosweeper2011
             Label lblSTotal = this.statsDialog.lblSTotal;
             string[] textArray1 = new string[] { "Total: ", Convert.ToString(num6), " (", string.Format("{0:0.00}", num7), "%)" };
             lblSTotal.Text = string.Concat(textArray1);
-            this.statsDialog.lblSquares.Text = "Squares/sec: " + string.Format("{0:0.00}", ((double)(num6 * 0x3e8)) / ((double)time));
+            this.statsDialog.lblSquares.Text = "Squares/sec: " + string.Format("{0:0.00}", ((double)(num6 * 1000)) / ((double)time));
             this.statsDialog.ShowDialog(this);
         }
 
@@ -420,9 +420,9 @@ namespace Nonosweeper2011
             this.oldHighScoreDialog = new OldHiScoreDialog();
             this.oldHighScoreDialog.btnReset.Click += btHighScoreDialog_Reset_Click;
             string text;
-            if ((this.hiScores.table[0].record[0].time % 0x3e8) == 0x3e7)
+            if ((this.hiScores.table[0].record[0].time % 1000) == 999)
             {
-                text = string.Format("{0:0}", this.hiScores.table[0].record[0].time / 0x3e8) + ".XX";
+                text = string.Format("{0:0}", this.hiScores.table[0].record[0].time / 1000) + ".XX";
             }
             else
             {
@@ -430,9 +430,9 @@ namespace Nonosweeper2011
             }
             this.oldHighScoreDialog.lblBTime.Text = text + " seconds";
             this.oldHighScoreDialog.lblBName.Text = this.hiScores.table[0].record[0].name;
-            if ((this.hiScores.table[1].record[0].time % 0x3e8) == 0x3e7)
+            if ((this.hiScores.table[1].record[0].time % 1000) == 999)
             {
-                text = string.Format("{0:0}", this.hiScores.table[1].record[0].time / 0x3e8) + ".XX";
+                text = string.Format("{0:0}", this.hiScores.table[1].record[0].time / 1000) + ".XX";
             }
             else
             {
@@ -440,9 +440,9 @@ namespace Nonosweeper2011
             }
             this.oldHighScoreDialog.lblITime.Text = text + " seconds";
             this.oldHighScoreDialog.lblIName.Text = this.hiScores.table[1].record[0].name;
-            if ((this.hiScores.table[2].record[0].time % 0x3e8) == 0x3e7)
+            if ((this.hiScores.table[2].record[0].time % 1000) == 999)
             {
-                text = string.Format("{0:0}", this.hiScores.table[2].record[0].time / 0x3e8) + ".XX";
+                text = string.Format("{0:0}", this.hiScores.table[2].record[0].time / 1000) + ".XX";
             }
             else
             {
@@ -473,19 +473,19 @@ namespace Nonosweeper2011
             }
             int level = 0;
             int num2 = 0;
-            level = ((this.finalTime / 0x3e8) * (this.finalTime % 0x3e8)) + (7 - this.level);
+            level = ((this.finalTime / 1000) * (this.finalTime % 1000)) + (7 - this.level);
             level += (num2 * 300) + text.Length;
             for (int i = 0; i < text.Length; i++)
             {
-                level += text[i] % '\a';
+                level += text[i] % 7;
             }
             for (int j = 0; j < 8; j++)
             {
-                level += this.acctCode[j] % '\v';
+                level += this.acctCode[j] % 11;
             }
-            level %= 0x31d;
+            level %= 797;
             string str = string.Format("{0:000}", level);
-            string str2 = string.Format("{0:00000000}", 0x5f5e0ff - this.finalTime);
+            string str2 = string.Format("{0:00000000}", 99999999 - this.finalTime);
             string data = "01";
             data = data + "0";
             data = data + string.Format("{0:0}", this.level);
@@ -614,7 +614,7 @@ namespace Nonosweeper2011
                 return;
             }
             this.finalTime = this.statusPanel.ClockTimeMS;
-            if ((this.finalTime % 0x3e8) == 0x3e7)
+            if ((this.finalTime % 1000) == 999)
             {
                 this.finalTime--;
             }
@@ -635,13 +635,13 @@ namespace Nonosweeper2011
                 return;
             }
             this.finalTime = this.statusPanel.ClockTimeMS;
-            if ((this.finalTime % 0x3e8) == 0x3e7)
+            if ((this.finalTime % 1000) == 999)
             {
                 this.finalTime--;
             }
             this.gamePanel.gridPanel.recording.finalTime = this.finalTime;
             Random random = new Random();
-            this.randStr = string.Format("{0:X4}", random.Next(0xffff));
+            this.randStr = string.Format("{0:X4}", random.Next(65535));
             if (this.DisplayStatistics)
             {
                 string text = "Grid completed in " + string.Format("{0:0.00}", ((double)(this.finalTime / 10)) / 100.0) + " seconds";
@@ -760,7 +760,7 @@ namespace Nonosweeper2011
                 this.tCrypt = reader.ReadLine();
                 this.tEndDate = reader.ReadLine();
                 reader.Close();
-                if (this.tCrypt.Length != 0x16)
+                if (this.tCrypt.Length != 22)
                 {
                     MessageBox.Show("Error in tournament data");
                 }
@@ -773,7 +773,7 @@ namespace Nonosweeper2011
                     }
                     else
                     {
-                        this.tBest = 0xf423f;
+                        this.tBest = 999999;
                     }
                     this.tournDialog.lblWidthVal.Text = this.tX.ToString();
                     this.tournDialog.lblHeightVal.Text = this.tY.ToString();
@@ -1278,8 +1278,8 @@ namespace Nonosweeper2011
 
         public static int XORCrypt(Stream streamIn, Stream streamOut, string key)
         {
-            streamIn.Position = 0L;
-            streamOut.Position = 0L;
+            streamIn.Position = 0;
+            streamOut.Position = 0;
             int value = streamIn.ReadByte();
             int count = 0;
             while (value != -1)
@@ -1346,11 +1346,11 @@ namespace Nonosweeper2011
             try
             {
                 reader = new StreamReader(path);
-                string[] parts = reader.ReadLine().Split(new char[0]);
+                string[] parts = reader.ReadLine().Split();
                 if (parts.Length == 2 && parts[0] == "Nonosweeper")
                 {
                     version = Convert.ToDouble(parts[1]);
-                    parts = reader.ReadLine().Split(new char[0]);
+                    parts = reader.ReadLine().Split();
                 }
                 this.level = Convert.ToInt32(parts[0]);
                 this.SetChecked();
@@ -1385,16 +1385,16 @@ namespace Nonosweeper2011
                 }
                 if ((int)(version * 10.0) >= 12)
                 {
-                    parts = reader.ReadLine().Split(new char[0]);
+                    parts = reader.ReadLine().Split();
                     this.miThickGridlines.Checked = parts[0] == "1";
                 }
                 if (version >= 13.0)
                 {
-                    parts = reader.ReadLine().Split(new char[0]);
+                    parts = reader.ReadLine().Split();
                     this.tBest = Convert.ToInt32(parts[0]);
-                    if (this.tBest < 0x3e8)
+                    if (this.tBest < 1000)
                     {
-                        this.tBest = 0xf423f;
+                        this.tBest = 999999;
                     }
                 }
                 if (version >= 20.0)
@@ -1800,7 +1800,7 @@ namespace Nonosweeper2011
                         formatter.Binder = new ReplayBinder();
                         Stream memoryStream = new MemoryStream();
                         XORCrypt(fileStream, memoryStream, ScrambleKey(this.replayKey));
-                        memoryStream.Position = 0L;
+                        memoryStream.Position = 0;
                         string fileVersion = Convert.ToString(Convert.ToChar(memoryStream.ReadByte())) + Convert.ToString(Convert.ToChar(memoryStream.ReadByte()));
                         if (fileVersion == "00")
                         {
