@@ -19,7 +19,7 @@ namespace Nonosweeper2011
         {
             System.IO.StreamReader sr = null;
             double version = 0;
-            string input, line;
+            string line;
             string[] lineParts;
             string appFileName = "hiscores.dat";
             string appFolder = "Nonosweeper"; // folder in the app data folder where these settings go 

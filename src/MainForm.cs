@@ -206,7 +206,7 @@ namespace Nonosweeper2011
             {
                 statusPanel.faceButton.BackColor = Color.Transparent;
                 this.EndReplay();
-                this.statusPanel.Face = 1;
+                this.statusPanel.Face = (int)StatusPanel.FaceState.Normal;
                 this.gamePanel.InitGame(xSize, ySize, mines, this.seed);
                 this.gamePanel.Enabled = true;
                 this.statusPanel.StartTimer();
@@ -373,19 +373,19 @@ namespace Nonosweeper2011
         private void ShowStats()
         {
             this.statsDialog = new StatisticsDialog();
-            int num = 0;
-            int num2 = 0;
+            int cellsMarked = 0;
+            int cellsSafed = 0;
             for (int i = 0; i < this.gamePanel.gridPanel.XSize; i++)
             {
                 for (int j = 0; j < this.gamePanel.gridPanel.YSize; j++)
                 {
-                    if (this.gamePanel.gridPanel.displayBlock[i, j] == 1)
+                    if (this.gamePanel.gridPanel.displayBlock[i, j] == NonosquareController.Flag)
                     {
-                        num++;
+                        cellsMarked++;
                     }
-                    if (this.gamePanel.gridPanel.displayBlock[i, j] == 2)
+                    if (this.gamePanel.gridPanel.displayBlock[i, j] == NonosquareController.Opened)
                     {
-                        num2++;
+                        cellsSafed++;
                     }
                 }
             }
@@ -398,20 +398,18 @@ namespace Nonosweeper2011
             {
                 time = this.finalTime;
             }
-            this.statsDialog.lblTime.Text = "Time: " + string.Format("{0:0.00}", ((double)(time / 10)) / 100.0) + " seconds";
+            this.statsDialog.lblTime.Text = "Time: " + string.Format("{0:0.00}", time / 10 / 100.0) + " seconds";
             this.statsDialog.lblFlag.Text = "Flag: " + Convert.ToString(this.gamePanel.gridPanel.fClicks);
             this.statsDialog.lblSafe.Text = "Safe: " + Convert.ToString(this.gamePanel.gridPanel.sClicks);
-            int num5 = this.gamePanel.gridPanel.fClicks + this.gamePanel.gridPanel.sClicks;
-            this.statsDialog.lblTotal.Text = "Total: " + Convert.ToString(num5);
-            this.statsDialog.lblClicks.Text = "Clicks/sec: " + string.Format("{0:0.00}", ((double)(num5 * 1000)) / ((double)time));
-            this.statsDialog.lblSFlag.Text = "Flag: " + Convert.ToString(num);
-            this.statsDialog.lblSSafe.Text = "Safe: " + Convert.ToString(num2);
-            int num6 = num + num2;
-            double num7 = ((double)(num6 * 100.0)) / ((double)(this.gamePanel.gridPanel.XSize * this.gamePanel.gridPanel.YSize));
-            Label lblSTotal = this.statsDialog.lblSTotal;
-            string[] textArray1 = new string[] { "Total: ", Convert.ToString(num6), " (", string.Format("{0:0.00}", num7), "%)" };
-            lblSTotal.Text = string.Concat(textArray1);
-            this.statsDialog.lblSquares.Text = "Squares/sec: " + string.Format("{0:0.00}", ((double)(num6 * 1000)) / ((double)time));
+            int totalClicks = this.gamePanel.gridPanel.fClicks + this.gamePanel.gridPanel.sClicks;
+            this.statsDialog.lblTotal.Text = "Total: " + Convert.ToString(totalClicks);
+            this.statsDialog.lblClicks.Text = "Clicks/sec: " + string.Format("{0:0.00}", (double)(totalClicks * 1000) / time);
+            this.statsDialog.lblSFlag.Text = "Flag: " + Convert.ToString(cellsMarked);
+            this.statsDialog.lblSSafe.Text = "Safe: " + Convert.ToString(cellsSafed);
+            int cellsTotal = cellsMarked + cellsSafed;
+            double cellsPercent = cellsTotal * 100.0 / (this.gamePanel.gridPanel.XSize * this.gamePanel.gridPanel.YSize);
+            this.statsDialog.lblSTotal.Text = "Total: " + Convert.ToString(cellsTotal) + " (" + string.Format("{0:0.00}", cellsPercent) + "%)";
+            this.statsDialog.lblSquares.Text = "Squares/sec: " + string.Format("{0:0.00}", (double)(cellsTotal * 1000) / time);
             this.statsDialog.ShowDialog(this);
         }
 
@@ -426,7 +424,7 @@ namespace Nonosweeper2011
             }
             else
             {
-                text = string.Format("{0:0.00}", ((double)(this.hiScores.table[0].record[0].time / 10)) / 100.0);
+                text = string.Format("{0:0.00}", this.hiScores.table[0].record[0].time / 10 / 100.0);
             }
             this.oldHighScoreDialog.lblBTime.Text = text + " seconds";
             this.oldHighScoreDialog.lblBName.Text = this.hiScores.table[0].record[0].name;
@@ -436,7 +434,7 @@ namespace Nonosweeper2011
             }
             else
             {
-                text = string.Format("{0:0.00}", ((double)(this.hiScores.table[1].record[0].time / 10)) / 100.0);
+                text = string.Format("{0:0.00}", this.hiScores.table[1].record[0].time / 10 / 100.0);
             }
             this.oldHighScoreDialog.lblITime.Text = text + " seconds";
             this.oldHighScoreDialog.lblIName.Text = this.hiScores.table[1].record[0].name;
@@ -446,7 +444,7 @@ namespace Nonosweeper2011
             }
             else
             {
-                text = string.Format("{0:0.00}", ((double)(this.hiScores.table[2].record[0].time / 10)) / 100.0);
+                text = string.Format("{0:0.00}", this.hiScores.table[2].record[0].time / 10 / 100.0);
             }
             this.oldHighScoreDialog.lblETime.Text = text + " seconds";
             this.oldHighScoreDialog.lblEName.Text = this.hiScores.table[2].record[0].name;
@@ -466,52 +464,51 @@ namespace Nonosweeper2011
                 return false;
             }
             this.uploadKey = this.uploadKey.Replace("jut", "ja");
-            string text = this.lastName;
-            if (text.Length == 0)
+            string name = this.lastName;
+            if (name.Length == 0)
             {
-                text = "Unknown";
+                name = "Unknown";
             }
-            int level = 0;
-            int num2 = 0;
-            level = ((this.finalTime / 1000) * (this.finalTime % 1000)) + (7 - this.level);
-            level += (num2 * 300) + text.Length;
-            for (int i = 0; i < text.Length; i++)
+            int v1 = 0;
+            int checkSum = ((this.finalTime / 1000) * (this.finalTime % 1000)) + (7 - this.level);
+            checkSum += (v1 * 300) + name.Length;
+            for (int i = 0; i < name.Length; i++)
             {
-                level += text[i] % 7;
+                checkSum += name[i] % 7;
             }
             for (int j = 0; j < 8; j++)
             {
-                level += this.acctCode[j] % 11;
+                checkSum += this.acctCode[j] % 11;
             }
-            level %= 797;
-            string str = string.Format("{0:000}", level);
-            string str2 = string.Format("{0:00000000}", 99999999 - this.finalTime);
+            checkSum %= 797;
+            string checkSumStr = string.Format("{0:000}", checkSum);
+            string timeStr = string.Format("{0:00000000}", 99999999 - this.finalTime);
             string data = "01";
             data = data + "0";
             data = data + string.Format("{0:0}", this.level);
             data = data + this.acctCode.Substring(2, 2) + this.acctCode.Substring(0, 2);
-            data = data + str2.Substring(0, 2) + str2.Substring(6, 2);
-            data = data + str2.Substring(4, 2) + str2.Substring(2, 2);
+            data = data + timeStr.Substring(0, 2) + timeStr.Substring(6, 2);
+            data = data + timeStr.Substring(4, 2) + timeStr.Substring(2, 2);
             data = data + this.acctCode.Substring(6, 2) + this.acctCode.Substring(4, 2);
             data = data + string.Format("{0:0000}", this.randStr);
-            data = data + string.Format("{0:000}", str);
+            data = data + string.Format("{0:000}", checkSumStr);
             if (this.level == 5)
             {
                 data = data + HexDecrypt(this.tCrypt, "TOURNAMENT_KEY_PLACEHOLDER");
                 this.tBest = this.finalTime;
             }
-            string str4 = HexEncrypt(data, this.uploadKey);
-            string processStartInfo = "http://www.game-scores.example/cgi-bin/upload.cgi?name=" + HexEncrypt(text, nameKey) + "&data=" + str4;
-            this.SaveURL(processStartInfo);
+            string cgiParams = HexEncrypt(data, this.uploadKey);
+            string url = "http://www.game-scores.example/cgi-bin/upload.cgi?name=" + HexEncrypt(name, nameKey) + "&data=" + cgiParams;
+            this.SaveURL(url);
             if (getURLOnly)
             {
                 GetURLDialog dialog = new GetURLDialog();
-                dialog.txtURL.Text = processStartInfo;
+                dialog.txtURL.Text = url;
                 dialog.ShowDialog(this);
             }
             else
             {
-                Process.Start(processStartInfo);
+                Process.Start(url);
             }
             this.uploadKey = this.uploadKey.Replace("ja", "jut");
             return true;
@@ -521,7 +518,7 @@ namespace Nonosweeper2011
         {
             if (recording.record.Count > 0)
             {
-                this.statusPanel.Face = 1;
+                this.statusPanel.Face = (int)StatusPanel.FaceState.Normal;
                 statusPanel.faceButton.BackColor = Color.White;
                 this.gamePanel.InitGame(recording.xSize, recording.ySize, recording.mines, recording.rndSeed);
                 this.gamePanel.Enabled = false;
@@ -550,11 +547,11 @@ namespace Nonosweeper2011
         private void btHighScoreDialog_Reset_Click(object sender, EventArgs e)
         {
             this.hiScores = new HiScores(4, 10);
-            this.oldHighScoreDialog.lblBTime.Text = string.Format("{0:0.00}", ((double)(this.hiScores.table[0].record[0].time / 10)) / 100.0) + " Seconds";
+            this.oldHighScoreDialog.lblBTime.Text = string.Format("{0:0.00}", this.hiScores.table[0].record[0].time / 10 / 100.0) + " Seconds";
             this.oldHighScoreDialog.lblBName.Text = this.hiScores.table[0].record[0].name;
-            this.oldHighScoreDialog.lblITime.Text = string.Format("{0:0.00}", ((double)(this.hiScores.table[1].record[0].time / 10)) / 100.0) + " Seconds";
+            this.oldHighScoreDialog.lblITime.Text = string.Format("{0:0.00}", this.hiScores.table[1].record[0].time / 10 / 100.0) + " Seconds";
             this.oldHighScoreDialog.lblIName.Text = this.hiScores.table[1].record[0].name;
-            this.oldHighScoreDialog.lblETime.Text = string.Format("{0:0.00}", ((double)(this.hiScores.table[2].record[0].time / 10)) / 100.0) + " Seconds";
+            this.oldHighScoreDialog.lblETime.Text = string.Format("{0:0.00}", this.hiScores.table[2].record[0].time / 10 / 100.0) + " Seconds";
             this.oldHighScoreDialog.lblEName.Text = this.hiScores.table[2].record[0].name;
             this.hiScores.SaveHiScores();
         }
@@ -590,11 +587,11 @@ namespace Nonosweeper2011
             {
                 if (this.gamePanel.gridPanel.MinesLeft == 0)
                 {
-                    this.statusPanel.Face = 4;
+                    this.statusPanel.Face = (int)StatusPanel.FaceState.AllMarked;
                 }
                 else
                 {
-                    this.statusPanel.Face = 1;
+                    this.statusPanel.Face = (int)StatusPanel.FaceState.Normal;
                 }
             }
         }
@@ -604,7 +601,7 @@ namespace Nonosweeper2011
             if (this.statusPanel.clockRunning)
             {
                 this.statusPanel.StopTimer();
-                this.statusPanel.Face = 3;
+                this.statusPanel.Face = (int)StatusPanel.FaceState.Lost;
                 this.gamePanel.Enabled = false;
             }
             if (this.gamePanel.gridPanel.replaying)
@@ -624,13 +621,13 @@ namespace Nonosweeper2011
         private void gamePanel_WinGame(object sender, EventArgs e)
         {
             this.statusPanel.StopTimer();
-            this.statusPanel.Face = 2;
+            this.statusPanel.Face = (int)StatusPanel.FaceState.Won;
             this.gamePanel.Enabled = false;
             if (this.gamePanel.gridPanel.replaying)
             {
                 this.EndReplay();
                 this.finalTime = this.gamePanel.gridPanel.recording.finalTime;
-                string replayText = "Grid completed in " + string.Format("{0:0.00}", ((double)(this.finalTime / 10)) / 100.0) + " seconds";
+                string replayText = "Grid completed in " + string.Format("{0:0.00}", this.finalTime / 10 / 100.0) + " seconds";
                 MessageBox.Show(this, replayText, "Completion time");
                 return;
             }
@@ -644,7 +641,7 @@ namespace Nonosweeper2011
             this.randStr = string.Format("{0:X4}", random.Next(65535));
             if (this.DisplayStatistics)
             {
-                string text = "Grid completed in " + string.Format("{0:0.00}", ((double)(this.finalTime / 10)) / 100.0) + " seconds";
+                string text = "Grid completed in " + string.Format("{0:0.00}", this.finalTime / 10 / 100.0) + " seconds";
                 MessageBox.Show(this, text, "Completion time");
             }
             if (this.level < 4 && (this.finalTime / 10) < (this.hiScores.table[this.level].record[0].time / 10))
@@ -809,15 +806,15 @@ namespace Nonosweeper2011
                 }
                 if (!done)
                 {
-                    if (recording.record[this.replayItem].clickType == 1 || recording.record[this.replayItem].clickType == 0 || recording.record[this.replayItem].clickType == 5)
+                    if (recording.record[this.replayItem].clickType == Recording.Flagged || recording.record[this.replayItem].clickType == Recording.Released || recording.record[this.replayItem].clickType == Recording.Toggled)
                     {
                         this.gamePanel.gridPanel.FlagButton(recording.record[this.replayItem].blX, recording.record[this.replayItem].blY);
                     }
-                    else if (recording.record[this.replayItem].clickType == 2)
+                    else if (recording.record[this.replayItem].clickType == Recording.Clicked)
                     {
                         this.gamePanel.gridPanel.OpenButton(recording.record[this.replayItem].blX, recording.record[this.replayItem].blY);
                     }
-                    else if (recording.record[this.replayItem].clickType == 9)
+                    else if (recording.record[this.replayItem].clickType == Recording.EndGame)
                     {
                         this.gamePanel.gridPanel.RevealUnflagged();
                     }
