@@ -58,7 +58,7 @@ namespace Nonosweeper2011
             tBest=999999;
             acctCode="";
             lastName="";
-            gamePanel.BlockSize = 2;
+            gamePanel.BlockSize = NewBlockSize.Normal;
             LoadSettings();
 
             hiScores = new HiScores(4, 10);
@@ -328,8 +328,8 @@ namespace Nonosweeper2011
             {
                 for (int y = 0; y < gamePanel.gridPanel.YSize; y++)
                 {
-                    if (gamePanel.gridPanel.displayBlock[x, y] == 1) cellsMarked++;
-                    if (gamePanel.gridPanel.displayBlock[x, y] == 2) cellsSafed++;
+                    if (gamePanel.gridPanel.displayBlock[x, y] == NonosquareController.Flag) cellsMarked++;
+                    if (gamePanel.gridPanel.displayBlock[x, y] == NonosquareController.Opened) cellsSafed++;
                 }
             }
             int gameTime;
@@ -900,7 +900,7 @@ namespace Nonosweeper2011
             if (tCrypt.Length > 0)
             {
                 string s = HexDecrypt(tCrypt, "TOURN_KEY_PLACEHOLDER");
-                int v = Convert.ToInt32(s.Substring(1, 1));
+                Convert.ToInt32(s.Substring(1, 1));
                 tX = Convert.ToInt32(s.Substring(2, 2));
                 tY = Convert.ToInt32(s.Substring(4, 2));
                 tMines = Convert.ToInt32(s.Substring(6, 3));
@@ -910,7 +910,7 @@ namespace Nonosweeper2011
 
         private void miVerySmall_Click(object sender, EventArgs e)
         {
-            gamePanel.BlockSize = 0;
+            gamePanel.BlockSize = NewBlockSize.VerySmall;
             this.Invalidate(true);
             statusPanel.Invalidate();
             SetBlockSizeChecked();
@@ -918,28 +918,28 @@ namespace Nonosweeper2011
 
         private void miBlockSmall_Click(object sender, EventArgs e)
         {
-            gamePanel.BlockSize = 1;
+            gamePanel.BlockSize = NewBlockSize.Small;
             this.Invalidate(true);
             SetBlockSizeChecked();
         }
 
         private void miBlockNormal_Click(object sender, EventArgs e)
         {
-            gamePanel.BlockSize = 2;
+            gamePanel.BlockSize = NewBlockSize.Normal;
             this.Invalidate(true);
             SetBlockSizeChecked();
         }
 
         private void miBlockLarge_Click(object sender, EventArgs e)
         {
-            gamePanel.BlockSize = 3;
+            gamePanel.BlockSize = NewBlockSize.Large;
             this.Invalidate(true);
             SetBlockSizeChecked();
         }
 
         private void miBlockVeryLarge_Click(object sender, EventArgs e)
         {
-            gamePanel.BlockSize = 4;
+            gamePanel.BlockSize = NewBlockSize.VeryLarge;
             this.Invalidate(true);
             SetBlockSizeChecked();
         }
